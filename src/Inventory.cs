@@ -61,6 +61,18 @@ namespace SvLib
             return GetSpots(true) / GetSpotsLine();
         }
         /// <summary>
+        /// 取顯示玩家背包的物品欄: a chest's, a shop's, the game menu's inventory page's, or the
+        /// inventory menu itself.
+        /// </summary>
+        public static InventoryMenu GetInventory(IClickableMenu menu)
+        {
+            if (menu is InventoryMenu inventory) return inventory;
+            if (menu is ItemGrabMenu grabMenu) return grabMenu.inventory;
+            if (menu is ShopMenu shopMenu) return shopMenu.inventory;
+            if (menu is GameMenu gameMenu) return gameMenu.GetGameMenuPage().OfType<InventoryPage>().First().inventory;
+            return null;
+        }
+        /// <summary>
         /// 是否為相同位置
         /// </summary>
         /// <param name="itemSelf">項目自己</param>
