@@ -60,13 +60,13 @@ namespace SmartMod
         }
 
         /// <summary>
-        /// Order matters: row switching runs before quick stack on the same press. Switching and
-        /// stacking share one enable flag, and the tile grid shares the hotbar-lock flag.
+        /// Order matters: row switching runs before quick stack on the same press. The tile grid
+        /// shares the hotbar-lock flag.
         /// </summary>
         private void Event_KeyPressed(Keys key)
         {
             if (Data.LockHotbarHotkey.ToBool) LockHotbar_Keypress(key);
-            if (Data.QuikeStackHotkey.ToBool) QuikeSwitchSlot(key);
+            if (Data.SwitchSlotHotkey.ToBool) QuikeSwitchSlot(key);
             if (Data.SmartStroageHotkey.ToBool) SmartStorage(key);
             if (Data.QuikeStackHotkey.ToBool) QuikeStack(key);
             if (Data.LockHotbarHotkey.ToBool) TileGrid_Keypress(key);
@@ -254,7 +254,7 @@ namespace SmartMod
             SmartStorage_StockToPlayer(invPlayer, invChest);
             // Only empty backpack slots count, so occupied slots, including the hotbar, are never
             // overwritten.
-            for (int i = 0; i < Inventory.GetSpots(); i++)
+            for (int i = 0; i < Inventory.GetSpots(true); i++)
             {
                 var item = invPlayer.actualInventory[i];
                 if (item != null) { continue; }
@@ -352,18 +352,19 @@ namespace SmartMod
             // that case.
             if (!InputParse.IsSame(InputHelper.PressedKeys(key), Data.QuikeStackKeyA.ToKeys) && key != Keys.None) { return; }
             List<Item> itemBound = new List<Item>();
-            for (int i = Data.LockHotbar.ToBool ? Inventory.GetSpotsLine(1) : 0; i < Inventory.GetSpots(); i++)
+            for (int i = Data.LockHotbar.ToBool ? Inventory.GetSpotsLine(1) : 0; i < Inventory.GetSpots(true); i++)
             {
                 Item item = Game1.player.items[i];
                 // Every stack merges later matching stacks into itself. A stack that has already
                 // been absorbed is not used as a target again.
                 if (Inventory.IsNull(item) || !Inventory.CanStack(item) || Inventory.IsFull(item) || itemBound.Contains(item)) { continue; }
-                for (int s = Data.LockHotbar.ToBool ? Inventory.GetSpotsLine(1) : 0; s < Inventory.GetSpots(); s++)
+                for (int s = Data.LockHotbar.ToBool ? Inventory.GetSpotsLine(1) : 0; s < Inventory.GetSpots(true); s++)
                 {
                     Item item2 = Game1.player.items[s];
                     if (
                         Inventory.IsNull(item2) ||
                         Inventory.Same(item, item2) ||
+                        itemBound.Contains(item2) ||
                         !Inventory.SameKind(item, item2) ||
                         !Inventory.CanStack(item2) ||
                         Inventory.IsFull(item2)
@@ -401,11 +402,11 @@ namespace SmartMod
             // and unstackable items fill from the front in their original order. Stackable items
             // fill from the back.
             var old = new List<Item>();
-            for (int i = 0; i < Inventory.GetSpots(); i++)
+            for (int i = 0; i < Inventory.GetSpots(true); i++)
             {
                 old.Add(null);
             }
-            for (int i = 0; i < Inventory.GetSpots(); i++)
+            for (int i = 0; i < Inventory.GetSpots(true); i++)
             {
                 var item = Game1.player.items[i];
                 if (Inventory.IsNull(item)) { continue; }
