@@ -38,7 +38,7 @@ namespace SvLib
             Store();
         }
 
-        public static void Store()
+        private static void Store()
         {
             var values = Fields.ToDictionary(field => field.Name, field => field.value);
             File.WriteAllText(filePath, JsonSerializer.Serialize(values, new JsonSerializerOptions { WriteIndented = true, Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));
