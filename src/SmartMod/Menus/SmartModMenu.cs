@@ -26,16 +26,12 @@ namespace SmartMod.Menus
             return field.Id >= 0xA0;
         }
 
-        private int GetRow(int y)
-        {
-            return (y - yPositionOnScreen - Game1.tileSize / 4) / RowHeight;
-        }
-
         public override void receiveLeftClick(int x, int y, bool playSound = true)
         {
             if (x < xPositionOnScreen || x >= xPositionOnScreen + width || y < yPositionOnScreen + Game1.tileSize / 4) { return; }
-            if (GetRow(y) >= Config.Fields.Count) { return; }
-            var field = Config.Fields[GetRow(y)];
+            int row = (y - yPositionOnScreen - Game1.tileSize / 4) / RowHeight;
+            if (row >= Config.Fields.Count) { return; }
+            var field = Config.Fields[row];
             if (IsKeyBinding(field)) { waitingField = field; }
             else { field.Value = !field.ToBool; }
         }
