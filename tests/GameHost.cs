@@ -17,10 +17,10 @@ using Xunit;
 
 public static class GameHost
 {
-    private static readonly Lazy<Exception> started = new Lazy<Exception>(Start);
+    private static readonly Lazy<bool> started = new Lazy<bool>(Start);
     private static Exception gameError;
 
-    private static Exception Start()
+    private static bool Start()
     {
         File.Delete(Path.Combine(Content.Folder, "config.json"));
         SaveGame.Load(Path.Combine(AppContext.BaseDirectory, "save.xml"));
@@ -30,7 +30,7 @@ public static class GameHost
             try { using (var game = new Game1()) game.Run(); }
             catch (Exception e) { gameError = e; }
         }) { IsBackground = true }.Start();
-        return null;
+        return true;
     }
 
     /// <summary>
