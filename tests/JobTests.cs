@@ -71,6 +71,10 @@ public class JobTests
         Press("Alt_L", "2");
         Assert.Equal("A", Game1.player.items[0].Name);
         Assert.Equal("C", Game1.player.items[24].Name);
+        // A backpack of two rows has no third row to swap.
+        Reset(24, (0, Item("A", 1)));
+        Press("Alt_L", "2");
+        Assert.Equal("A", Game1.player.items[0].Name);
     }
 
     [Fact]

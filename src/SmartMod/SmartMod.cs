@@ -315,10 +315,12 @@ namespace SmartMod
         private void QuikeSwitchSlot_Move1()
         {
             // Swaps row 0 with row 1. The higher range is removed before row 0 so its index stays
-            // valid, and the inserts then put each row in the other's place.
+            // valid, and the inserts then put each row in the other's place. A backpack without
+            // that row is left as it is.
             var items = Game1.player.items;
             int if_LockHotbar = 0;
             if_LockHotbar = 1;
+            if (Inventory.GetPlayerLevel() <= if_LockHotbar) { return; }
             var range_0 = items.GetRange(0, Inventory.GetSpotsLine(1));
             var range_1 = items.GetRange(Inventory.GetSpotsLine(1) * if_LockHotbar, Inventory.GetSpotsLine(1));
             items.RemoveRange(Inventory.GetSpotsLine(1) * if_LockHotbar, Inventory.GetSpotsLine(1));
@@ -335,6 +337,7 @@ namespace SmartMod
             var items = Game1.player.items;
             int if_LockHotbar = 0;
             if_LockHotbar = 2;
+            if (Inventory.GetPlayerLevel() <= if_LockHotbar) { return; }
             var range_0 = items.GetRange(0, Inventory.GetSpotsLine(1));
             var range_1 = items.GetRange(Inventory.GetSpotsLine(1) * if_LockHotbar, Inventory.GetSpotsLine(1));
             items.RemoveRange(Inventory.GetSpotsLine(1) * if_LockHotbar, Inventory.GetSpotsLine(1));
