@@ -99,6 +99,12 @@ public class JobTests
         Press("e");
         // The lock icon sits on the hotbar row of the inventory page.
         Assert.Equal(new Color(64, 64, 64), Pixel(266, 220));
+        // The icon is made once, not on every frame.
+        var resources = Game1.graphics.GraphicsDevice.GetPrivateField<List<System.WeakReference>>("_resources");
+        int count = 0;
+        OnGame(() => count = resources.Count);
+        Frames(5);
+        OnGame(() => Assert.Equal(count, resources.Count));
         Press("grave");
         Assert.False(Data.LockHotbar.ToBool);
         Assert.Equal("false", ConfigFile()["LockHotbar"]);

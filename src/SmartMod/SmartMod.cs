@@ -18,6 +18,7 @@ namespace SmartMod
     {
         public static List<ClickableButton> ClickButtonList = new List<ClickableButton>();
         public static Texture2D ClickButtonTexture;
+        public static Texture2D LockTexture;
         // Tile Grid状态
         public static bool tileGrid;
 
@@ -854,7 +855,9 @@ namespace SmartMod
 
             var bound = new Rectangle((int)(position.X * scale), (int)(position.Y * scale), (int)(size.Width * scale), (int)(size.Height * scale));
 
-            sB.Draw(Content.CreateTexture(Game1.graphics.GraphicsDevice, Content.GetStream(new[] { "Content", "Icon", "lock.png" })), bound, Color.White);
+            // The icon is read once and kept for every later frame.
+            if (LockTexture == null) { LockTexture = Content.CreateTexture(Game1.graphics.GraphicsDevice, Content.GetStream(new[] { "Content", "Icon", "lock.png" })); }
+            sB.Draw(LockTexture, bound, Color.White);
             
             Graphics.DrawCursor(sB);
         }
