@@ -13,14 +13,14 @@ namespace SvLib
             // empty slot to fill; the slot is added even when intSize never reaches it.
             if (isContainer) inventory.actualInventory.Add(null);
             // Only the first intSize slots are scanned; intSize above the list count throws, and
-            // if no slot is null the item is not added yet true is still returned.
+            // if no slot is null the item is not added and false is returned.
             for (int c = 0; c < intSize; c++)
             {
                 if (!inventory.actualInventory[c].IsNull()) continue;
                 Utility.addItemToInventory(item, c, inventory.actualInventory, inventory.onAddItem);
-                break;
+                return true;
             }
-            return true;
+            return false;
         }
         public static bool RemoveItem(InventoryMenu inventory, Item item, int intSize, bool isContainer = false)
         {

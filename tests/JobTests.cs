@@ -56,6 +56,12 @@ public class JobTests
         Press("Shift_L", "Control_L", "Tab");
         Assert.Equal(new[] { "Wood", "Stone", "Wood", "Clay" }, backpack.Where(item => item != null).Select(item => item.Name));
         Assert.All(chest, item => Assert.Null(item));
+        // A backpack of 48 with its first 36 slots full: only those are searched, so the Clay stays.
+        Reset(48, Enumerable.Range(0, 36).Select(slot => (slot, (Item)Item("Axe", 1, 1))).ToArray());
+        chest = Game1.chest = new List<Item> { Item("Clay", 3) };
+        Press("c");
+        Press("Shift_L", "Control_L", "Tab");
+        Assert.Equal("Clay", chest[0].Name);
     }
 
     [Fact]

@@ -94,6 +94,7 @@ public class LibraryTests
         Assert.True(Inventory.AddItem(chest, wood, 36, true));
         Assert.Same(wood, chest.actualInventory[1]);
         Assert.Equal(34, Inventory.GetSpotsFree(chest));
+        Assert.False(Inventory.AddItem(chest, Item("Clay", 1), 2));
         Inventory.RemoveItem(chest, Item("Wood", 5), 2);
         Assert.Same(wood, chest.actualInventory[1]);
         Inventory.RemoveItem(chest, wood, 2);

@@ -269,7 +269,8 @@ namespace SmartMod
             }
             foreach (Item item in itemBound)
             {
-                Inventory.AddItem(invPlayer, item, Inventory.GetSpots());
+                // An item that finds no empty slot stays in the chest.
+                if (!Inventory.AddItem(invPlayer, item, Inventory.GetSpots())) { itemBounded.Remove(item); }
             }
             foreach (Item item in itemBounded)
             {
