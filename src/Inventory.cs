@@ -9,9 +9,9 @@ namespace SvLib
     {
         public static bool AddItem(InventoryMenu inventory, Item item, int intSize, bool isContainer=false)
         {
-            // A container gets one extra null slot appended first, so a full chest still has an
-            // empty slot to fill; the slot is added even when intSize never reaches it.
-            if (isContainer) inventory.actualInventory.Add(null);
+            // A full container gets one extra null slot appended first, so it still has an empty
+            // slot to fill; the slot is added even when intSize never reaches it.
+            if (isContainer && !inventory.actualInventory.Contains(null)) inventory.actualInventory.Add(null);
             // Only the first intSize slots are scanned; intSize above the list count throws, and
             // if no slot is null the item is not added and false is returned.
             for (int c = 0; c < intSize; c++)
