@@ -42,19 +42,20 @@ namespace SvLib
         }
 
         /// <summary>
-        /// Explicit offsets overlay ki, mi and hi like the Win32 union. Only the member matching
-        /// type is meaningful: 0 mouse, 1 keyboard, 2 hardware.
+        /// Explicit offsets overlay ki, mi and hi like the Win32 union, which starts at offset 8 in
+        /// a 64-bit process. Only the member matching type is meaningful: 0 mouse, 1 keyboard,
+        /// 2 hardware.
         /// </summary>
         [StructLayout(LayoutKind.Explicit)]
         public struct INPUT
         {
             [FieldOffset(0)]
             public int type;
-            [FieldOffset(4)]
+            [FieldOffset(8)]
             public KEYBDINPUT ki;
-            [FieldOffset(4)]
+            [FieldOffset(8)]
             public MOUSEINPUT mi;
-            [FieldOffset(4)]
+            [FieldOffset(8)]
             public HARDWAREINPUT hi;
         }
     }
