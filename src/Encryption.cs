@@ -57,13 +57,14 @@ namespace SvLib
                 byte[] iv = IV;
                 try
                 {
-                    DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider();
+                    using DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider();
                     cryptoProvider.Mode = CipherMode.ECB;
                     // Zero padding rounds the output up to a multiple of 8 bytes. For example, 5
                     // bytes become 8, or 12 Base64 characters.
                     cryptoProvider.Padding = PaddingMode.Zeros;
-                    MemoryStream ms = new MemoryStream();
-                    CryptoStream cs = new CryptoStream(ms, cryptoProvider.CreateEncryptor(bytes, iv), CryptoStreamMode.Write);
+                    using MemoryStream ms = new MemoryStream();
+                    using ICryptoTransform transform = cryptoProvider.CreateEncryptor(bytes, iv);
+                    using CryptoStream cs = new CryptoStream(ms, transform, CryptoStreamMode.Write);
                     cs.Write(data, 0, data.Length);
                     cs.FlushFinalBlock();
                     return ms.ToArray();
@@ -90,11 +91,12 @@ namespace SvLib
                 {
                     byte[] bytes = Encoding.Default.GetBytes(key.Substring(0, 8));
                     byte[] iv = IV;
-                    DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider();
+                    using DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider();
                     cryptoProvider.Mode = CipherMode.ECB;
                     cryptoProvider.Padding = PaddingMode.Zeros;
-                    MemoryStream ms = new MemoryStream();
-                    CryptoStream cs = new CryptoStream(ms, cryptoProvider.CreateDecryptor(bytes, iv), CryptoStreamMode.Write);
+                    using MemoryStream ms = new MemoryStream();
+                    using ICryptoTransform transform = cryptoProvider.CreateDecryptor(bytes, iv);
+                    using CryptoStream cs = new CryptoStream(ms, transform, CryptoStreamMode.Write);
                     cs.Write(data, 0, data.Length);
                     cs.FlushFinalBlock();
                     return ms.ToArray();
