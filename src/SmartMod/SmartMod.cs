@@ -320,15 +320,14 @@ namespace SmartMod
             // valid, and the inserts then put each row in the other's place. A backpack without
             // that row is left as it is.
             var items = Game1.player.items;
-            int if_LockHotbar = 0;
-            if_LockHotbar = 1;
-            if (Inventory.GetPlayerLevel() <= if_LockHotbar) { return; }
+            int row = 1;
+            if (Inventory.GetPlayerLevel() <= row) { return; }
             var range_0 = items.GetRange(0, Inventory.GetSpotsLine(1));
-            var range_1 = items.GetRange(Inventory.GetSpotsLine(1) * if_LockHotbar, Inventory.GetSpotsLine(1));
-            items.RemoveRange(Inventory.GetSpotsLine(1) * if_LockHotbar, Inventory.GetSpotsLine(1));
+            var range_1 = items.GetRange(Inventory.GetSpotsLine(1) * row, Inventory.GetSpotsLine(1));
+            items.RemoveRange(Inventory.GetSpotsLine(1) * row, Inventory.GetSpotsLine(1));
             items.RemoveRange(0, Inventory.GetSpotsLine(1));
             items.InsertRange(0, range_1);
-            items.InsertRange(Inventory.GetSpotsLine(1) * if_LockHotbar, range_0);
+            items.InsertRange(Inventory.GetSpotsLine(1) * row, range_0);
         }
 
         // 移动第三排
@@ -337,15 +336,14 @@ namespace SmartMod
             // Same swap as the second-row version, but with row 2, starting at twice the row
             // length.
             var items = Game1.player.items;
-            int if_LockHotbar = 0;
-            if_LockHotbar = 2;
-            if (Inventory.GetPlayerLevel() <= if_LockHotbar) { return; }
+            int row = 2;
+            if (Inventory.GetPlayerLevel() <= row) { return; }
             var range_0 = items.GetRange(0, Inventory.GetSpotsLine(1));
-            var range_1 = items.GetRange(Inventory.GetSpotsLine(1) * if_LockHotbar, Inventory.GetSpotsLine(1));
-            items.RemoveRange(Inventory.GetSpotsLine(1) * if_LockHotbar, Inventory.GetSpotsLine(1));
+            var range_1 = items.GetRange(Inventory.GetSpotsLine(1) * row, Inventory.GetSpotsLine(1));
+            items.RemoveRange(Inventory.GetSpotsLine(1) * row, Inventory.GetSpotsLine(1));
             items.RemoveRange(0, Inventory.GetSpotsLine(1));
             items.InsertRange(0, range_1);
-            items.InsertRange(Inventory.GetSpotsLine(1) * if_LockHotbar, range_0);
+            items.InsertRange(Inventory.GetSpotsLine(1) * row, range_0);
         }
 
         // 快速堆叠
