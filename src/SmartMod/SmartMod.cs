@@ -90,12 +90,12 @@ namespace SmartMod
         // 刷新进背包带箱子
         private void SmartStorage(Keys key)
         {
-            // Only chest-style grab menus qualify; source 1 is the value every chest action in
-            // this class requires before reading the private chest inventory.
+            // Only chest-style grab menus qualify; the chest source is the value every chest
+            // action in this class requires before reading the private chest inventory.
             if (!Game1.hasLoadedGame || Menu.IsNull(Menu.Get) || !Data.SmartStroage.ToBool) { return; }
             if (!Menu.IsItemGrabMenu(Menu.Get)) { return; }
             var grabMenu = (ItemGrabMenu)Menu.Get;
-            if (grabMenu.source != 1) { return; }
+            if (grabMenu.source != ItemGrabMenu.source_chest) { return; }
             var invPlayer = grabMenu.inventory;
             var invChest = Reflex.GetPrivateField<InventoryMenu>(grabMenu, "ItemsToGrabMenu");
             // Each binding is compared against the full set of keys held, so a binding with a
@@ -723,8 +723,8 @@ namespace SmartMod
                 case "Move Up":
                     {
                         ItemGrabMenu grabMenu = (ItemGrabMenu)Menu.Get;
-                        // Chest buttons do nothing unless the grab menu has source 1.
-                        if (grabMenu.source != 1) { return; }
+                        // Chest buttons do nothing unless the grab menu has the chest source.
+                        if (grabMenu.source != ItemGrabMenu.source_chest) { return; }
                         InventoryMenu invChest = Reflex.GetPrivateField<InventoryMenu>(grabMenu, "ItemsToGrabMenu");
                         InventoryMenu invPlayer = grabMenu.inventory;
                         SmartStorage_TakeToChest(invPlayer, invChest);
@@ -733,7 +733,7 @@ namespace SmartMod
                 case "Move Down":
                     {
                         ItemGrabMenu grabMenu = (ItemGrabMenu)Menu.Get;
-                        if (grabMenu.source != 1) { return; }
+                        if (grabMenu.source != ItemGrabMenu.source_chest) { return; }
                         InventoryMenu invChest = Reflex.GetPrivateField<InventoryMenu>(grabMenu, "ItemsToGrabMenu");
                         InventoryMenu invPlayer = grabMenu.inventory;
                         SmartStorage_TakeToPlayer(invPlayer, invChest);
@@ -742,7 +742,7 @@ namespace SmartMod
                 case "Stack Up":
                     {
                         ItemGrabMenu grabMenu = (ItemGrabMenu)Menu.Get;
-                        if (grabMenu.source != 1) { return; }
+                        if (grabMenu.source != ItemGrabMenu.source_chest) { return; }
                         InventoryMenu invChest = Reflex.GetPrivateField<InventoryMenu>(grabMenu, "ItemsToGrabMenu");
                         InventoryMenu invPlayer = grabMenu.inventory;
                         SmartStorage_StockToChest(invPlayer, invChest);
@@ -751,7 +751,7 @@ namespace SmartMod
                 case "Stack Down":
                     {
                         ItemGrabMenu grabMenu = (ItemGrabMenu)Menu.Get;
-                        if (grabMenu.source != 1) { return; }
+                        if (grabMenu.source != ItemGrabMenu.source_chest) { return; }
                         InventoryMenu invChest = Reflex.GetPrivateField<InventoryMenu>(grabMenu, "ItemsToGrabMenu");
                         InventoryMenu invPlayer = grabMenu.inventory;
                         SmartStorage_StockToPlayer(invPlayer, invChest);
