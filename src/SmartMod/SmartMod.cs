@@ -596,8 +596,8 @@ namespace SmartMod
 
             var nameCollection = new List<string> { "Move Up", "Move Down", "Stack Up", "Stack Down", "Quike Stack", "Display Menu", "Key", "Warning", "Lock", "Tab Up", "Tab Down", "Tab 1", "Tab 2" };
 
-            int oriWidth = 32;
-            int oriHeight = 192;
+            int oriHeight = 32;
+            int oriWidth = 192;
 
             int boundWidth = 16;
 
@@ -606,15 +606,15 @@ namespace SmartMod
             // Cells are 16 pixels. The outer loop runs over 2 rows and the inner over 12 columns,
             // so the first 12 names sit on the top row and the 13th starts the second. Names are
             // assigned in list order, so that order must match the sheet layout.
-            int x = oriWidth / boundWidth;
-            int y = oriHeight / boundWidth;
+            int rows = oriHeight / boundWidth;
+            int columns = oriWidth / boundWidth;
 
-            for (int i = 0; i < x; i++)
+            for (int row = 0; row < rows; row++)
             {
-                for (int r = 0; r < y; r++)
+                for (int column = 0; column < columns; column++)
                 {
-                    int posX = boundWidth * r;
-                    int posY = boundWidth * i;
+                    int posX = boundWidth * column;
+                    int posY = boundWidth * row;
                     Rectangle bound = new Rectangle(posX, posY, boundWidth, boundWidth);
                     ClickButtonList.Add(new ClickableButton(bound, nameCollection[index], "Null"));
                     index++;
