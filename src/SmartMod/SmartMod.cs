@@ -551,9 +551,7 @@ namespace SmartMod
             {
                 float posX = positionX;
                 float posY = positionY + boundsY * i;
-                float boX = boundsX;
-                float boY = boundsY;
-                IClickableMenu.drawTextureBox(sB, Game1.menuTexture, new Rectangle(0, 256, 60, 60), (int)posX, (int)posY, (int)boX, (int)boY, Color.White, 1f, false);
+                IClickableMenu.drawTextureBox(sB, Game1.menuTexture, new Rectangle(0, 256, 60, 60), (int)posX, (int)posY, (int)boundsX, (int)boundsY, Color.White, 1f, false);
                 Utility.drawTextWithShadow(sB, strList[i], font, new Vector2((int)(posX + Game1.tileSize / 4), (int)(posY + Game1.tileSize / 4)), Game1.textColor);
             }
             // Only the first hovered row shows a detail tooltip beside the cursor.
@@ -561,9 +559,7 @@ namespace SmartMod
             {
                 float posX = positionX;
                 float posY = positionY + boundsY * i;
-                float boX = boundsX;
-                float boY = boundsY;
-                if (new Rectangle((int)posX, (int)posY, (int)boX, (int)boY).Contains(new Point(Game1.oldMouseState.X, Game1.oldMouseState.Y)))
+                if (new Rectangle((int)posX, (int)posY, (int)boundsX, (int)boundsY).Contains(new Point(Game1.oldMouseState.X, Game1.oldMouseState.Y)))
                 {
                     string str = strList2[i];
                     int boundsX2 = (int)font.MeasureString(str).X + Game1.tileSize / 2;
@@ -573,7 +569,7 @@ namespace SmartMod
                     if (positionX2 < 0) { positionX2 = 0; }
                     if (positionY2 + boundsY2 > Game1.graphics.GraphicsDevice.Viewport.Height) { positionY2 = Game1.graphics.GraphicsDevice.Viewport.Height - boundsY2; }
                     IClickableMenu.drawTextureBox(sB, Game1.menuTexture, new Rectangle(0, 256, 60, 60), positionX2, positionY2, boundsX2, boundsY2, Color.White, 1f, true);
-                    Utility.drawTextWithShadow(sB, str, font, new Vector2((int)(positionX2 + Game1.tileSize / 4), (int)(positionY2 + Game1.tileSize / 4)), Game1.textColor);
+                    Utility.drawTextWithShadow(sB, str, font, new Vector2(positionX2 + Game1.tileSize / 4, positionY2 + Game1.tileSize / 4), Game1.textColor);
                     break;
                 }
             }
@@ -673,14 +669,11 @@ namespace SmartMod
             var buttons = ClickableButton.GetByName(name, ClickButtonList);
             foreach (ClickableButton button in buttons)
             {
-                float boundX = imageWidth;
-                float boundY = imageHeigh;
-
-                sB.Draw(ClickButtonTexture, new Rectangle((int)posX, (int)posY, (int)boundX, (int)boundY), button.Bound, Color.White);
+                sB.Draw(ClickButtonTexture, new Rectangle((int)posX, (int)posY, (int)imageWidth, (int)imageHeigh), button.Bound, Color.White);
                 // Location and size are refreshed every frame because hover and click tests read
                 // them.
                 button.Location = new Point((int)posX, (int)posY);
-                button.Size = new xTile.Dimensions.Size((int)boundX, (int)boundY);
+                button.Size = new xTile.Dimensions.Size((int)imageWidth, (int)imageHeigh);
                 posY += imageHeigh;
             }
             var fontSize = Game1.smallFont;
@@ -698,7 +691,7 @@ namespace SmartMod
                 if (positionY + boundsY > Game1.graphics.GraphicsDevice.Viewport.Height) { positionY = Game1.graphics.GraphicsDevice.Viewport.Height - boundsY; }
 
                 IClickableMenu.drawTextureBox(sB, Game1.menuTexture, new Rectangle(0, 256, 60, 60), positionX, positionY, boundsX, boundsY, Color.White, 1f, true);
-                Utility.drawTextWithShadow(sB, part, fontSize, new Vector2((int)(positionX + Game1.tileSize / 4), (int)(positionY + Game1.tileSize / 4)), Game1.textColor);
+                Utility.drawTextWithShadow(sB, part, fontSize, new Vector2(positionX + Game1.tileSize / 4, positionY + Game1.tileSize / 4), Game1.textColor);
                 break;
             }
             foreach (var button in buttons)
@@ -717,8 +710,7 @@ namespace SmartMod
 
         private void OperateButton_Click(ClickableButton button)
         {
-            string part = button.Name;
-            switch (part)
+            switch (button.Name)
             {
                 case "Move Up":
                     {
