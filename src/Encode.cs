@@ -24,12 +24,11 @@ namespace SvLib
 
                 try
                 {
-                    string result = unicodeString;
                     // Matches a backslash, 'u' and exactly four hex digits in either case. Text
                     // that only looks similar stays unchanged.
                     Regex re = new Regex(@"\\u[0123456789abcdef]{4}", RegexOptions.IgnoreCase);
                     MatchCollection mc = re.Matches(unicodeString);
-                    return mc.Cast<Match>().Aggregate(result, (current, ma) => current.Replace(ma.Value, UnicodeToChar(ma.Value).ToString()));
+                    return mc.Cast<Match>().Aggregate(unicodeString, (current, ma) => current.Replace(ma.Value, UnicodeToChar(ma.Value).ToString()));
                 }
                 catch (Exception) { return "error"; }
             }
@@ -39,9 +38,7 @@ namespace SvLib
             /// </summary>
             private static char UnicodeToChar(string unicode)
             {
-                char c = '\0';
-                c = (char)int.Parse(unicode.Remove(0, 2), NumberStyles.HexNumber);
-                return c;
+                return (char)int.Parse(unicode.Remove(0, 2), NumberStyles.HexNumber);
             }
 
             /// <summary>
