@@ -54,7 +54,6 @@ namespace SvLib
                 // Multi-byte characters produce a key longer than 8 bytes, so the provider rejects
                 // it and the method returns null.
                 byte[] bytes = Encoding.Default.GetBytes(key.Substring(0, 8));
-                byte[] iv = IV;
                 try
                 {
                     using DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider();
@@ -63,7 +62,7 @@ namespace SvLib
                     // bytes become 8, or 12 Base64 characters.
                     cryptoProvider.Padding = PaddingMode.Zeros;
                     using MemoryStream ms = new MemoryStream();
-                    using ICryptoTransform transform = cryptoProvider.CreateEncryptor(bytes, iv);
+                    using ICryptoTransform transform = cryptoProvider.CreateEncryptor(bytes, IV);
                     using CryptoStream cs = new CryptoStream(ms, transform, CryptoStreamMode.Write);
                     cs.Write(data, 0, data.Length);
                     cs.FlushFinalBlock();
@@ -90,12 +89,11 @@ namespace SvLib
                 try
                 {
                     byte[] bytes = Encoding.Default.GetBytes(key.Substring(0, 8));
-                    byte[] iv = IV;
                     using DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider();
                     cryptoProvider.Mode = CipherMode.ECB;
                     cryptoProvider.Padding = PaddingMode.Zeros;
                     using MemoryStream ms = new MemoryStream();
-                    using ICryptoTransform transform = cryptoProvider.CreateDecryptor(bytes, iv);
+                    using ICryptoTransform transform = cryptoProvider.CreateDecryptor(bytes, IV);
                     using CryptoStream cs = new CryptoStream(ms, transform, CryptoStreamMode.Write);
                     cs.Write(data, 0, data.Length);
                     cs.FlushFinalBlock();
