@@ -61,7 +61,7 @@ namespace SvLib
         {
             // Non-game menus give null rather than throwing, so callers must check for null.
             if (!menu.IsGameMenu()) return null;
-            return ((GameMenu)menu).GetPrivateField<List<IClickableMenu>>("pages");
+            return menu.GetPrivateField<List<IClickableMenu>>("pages");
         }
         public static int GetTabIndex(this IClickableMenu menu)
         {
