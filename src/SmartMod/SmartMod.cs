@@ -404,10 +404,10 @@ namespace SmartMod
             // Rebuilds the layout in a fresh list the size of the backpack. Locked hotbar items
             // and unstackable items fill from the front in their original order. Stackable items
             // fill from the back.
-            var old = new List<Item>();
+            var layout = new List<Item>();
             for (int i = 0; i < Inventory.GetSpots(true); i++)
             {
-                old.Add(null);
+                layout.Add(null);
             }
             for (int i = 0; i < Inventory.GetSpots(true); i++)
             {
@@ -415,21 +415,21 @@ namespace SmartMod
                 if (Inventory.IsNull(item)) { continue; }
                 if (Data.LockHotbar.ToBool && i < Inventory.GetSpotsLine(1))
                 {
-                    for (int s = 0; s < old.Count; s++)
+                    for (int s = 0; s < layout.Count; s++)
                     {
-                        var itemOld = old[s];
-                        if (itemOld != null) { continue; }
-                        old[s] = item;
+                        var itemLayout = layout[s];
+                        if (itemLayout != null) { continue; }
+                        layout[s] = item;
                         break;
                     }
                 }
                 else if (!Inventory.CanStack(item))
                 {
-                    for (int s = 0; s < old.Count; s++)
+                    for (int s = 0; s < layout.Count; s++)
                     {
-                        var itemOld = old[s];
-                        if (itemOld != null) { continue; }
-                        old[s] = item;
+                        var itemLayout = layout[s];
+                        if (itemLayout != null) { continue; }
+                        layout[s] = item;
                         break;
                     }
                 }
@@ -437,21 +437,21 @@ namespace SmartMod
                 {
                     // Reversing, taking the first empty slot and reversing back places the item in
                     // the last empty slot.
-                    old.Reverse();
-                    for (int s = 0; s < old.Count; s++)
+                    layout.Reverse();
+                    for (int s = 0; s < layout.Count; s++)
                     {
-                        var itemOld = old[s];
-                        if (!Inventory.IsNull(itemOld)) { continue; }
-                        old[s] = item;
+                        var itemLayout = layout[s];
+                        if (!Inventory.IsNull(itemLayout)) { continue; }
+                        layout[s] = item;
                         break;
                     }
-                    old.Reverse();
+                    layout.Reverse();
                 }
             }
             // The menu and the player are given the same list instance, so the open menu shows the
             // new layout immediately.
-            Inventory.GetInventory(Menu.Get).actualInventory = old;
-            Game1.player.items = old;
+            Inventory.GetInventory(Menu.Get).actualInventory = layout;
+            Game1.player.items = layout;
         }
 
         // 窗口类
