@@ -676,14 +676,14 @@ namespace SmartMod
                 button.Size = new xTile.Dimensions.Size((int)imageWidth, (int)imageHeigh);
                 posY += imageHeigh;
             }
-            var fontSize = Game1.smallFont;
+            var font = Game1.smallFont;
             foreach (var button in buttons)
             {
                 if (!button.IsHover(Game1.oldMouseState.X, Game1.oldMouseState.Y)) { continue; }
                 string part = button.Name;
 
-                int boundsX = (int)fontSize.MeasureString(part).X + Game1.tileSize / 2;
-                int boundsY = (int)fontSize.MeasureString(part).Y + Game1.tileSize / 3;
+                int boundsX = (int)font.MeasureString(part).X + Game1.tileSize / 2;
+                int boundsY = (int)font.MeasureString(part).Y + Game1.tileSize / 3;
                 int positionX = Game1.oldMouseState.X + Game1.tileSize / 2;
                 int positionY = Game1.oldMouseState.Y + Game1.tileSize / 2;
 
@@ -691,7 +691,7 @@ namespace SmartMod
                 if (positionY + boundsY > Game1.graphics.GraphicsDevice.Viewport.Height) { positionY = Game1.graphics.GraphicsDevice.Viewport.Height - boundsY; }
 
                 IClickableMenu.drawTextureBox(sB, Game1.menuTexture, new Rectangle(0, 256, 60, 60), positionX, positionY, boundsX, boundsY, Color.White, 1f, true);
-                Utility.drawTextWithShadow(sB, part, fontSize, new Vector2(positionX + Game1.tileSize / 4, positionY + Game1.tileSize / 4), Game1.textColor);
+                Utility.drawTextWithShadow(sB, part, font, new Vector2(positionX + Game1.tileSize / 4, positionY + Game1.tileSize / 4), Game1.textColor);
                 break;
             }
             foreach (var button in buttons)
