@@ -95,7 +95,7 @@ namespace SmartMod
             if (!Game1.hasLoadedGame || Menu.IsNull(Menu.Get) || !Data.SmartStroage.ToBool) { return; }
             if (!Menu.IsItemGrabMenu(Menu.Get)) { return; }
             var grabMenu = (ItemGrabMenu)Menu.Get;
-            if (grabMenu.source != ItemGrabMenu.source_chest) { return; }
+            if (!Menu.IsChest(grabMenu)) { return; }
             var invPlayer = grabMenu.inventory;
             var invChest = Reflex.GetPrivateField<InventoryMenu>(grabMenu, "ItemsToGrabMenu");
             // Each binding is compared against the full set of keys held, so a binding with a
@@ -716,7 +716,7 @@ namespace SmartMod
                     {
                         ItemGrabMenu grabMenu = (ItemGrabMenu)Menu.Get;
                         // Chest buttons do nothing unless the grab menu has the chest source.
-                        if (grabMenu.source != ItemGrabMenu.source_chest) { return; }
+                        if (!Menu.IsChest(grabMenu)) { return; }
                         InventoryMenu invChest = Reflex.GetPrivateField<InventoryMenu>(grabMenu, "ItemsToGrabMenu");
                         InventoryMenu invPlayer = grabMenu.inventory;
                         SmartStorage_TakeToChest(invPlayer, invChest);
@@ -725,7 +725,7 @@ namespace SmartMod
                 case "Move Down":
                     {
                         ItemGrabMenu grabMenu = (ItemGrabMenu)Menu.Get;
-                        if (grabMenu.source != ItemGrabMenu.source_chest) { return; }
+                        if (!Menu.IsChest(grabMenu)) { return; }
                         InventoryMenu invChest = Reflex.GetPrivateField<InventoryMenu>(grabMenu, "ItemsToGrabMenu");
                         InventoryMenu invPlayer = grabMenu.inventory;
                         SmartStorage_TakeToPlayer(invPlayer, invChest);
@@ -734,7 +734,7 @@ namespace SmartMod
                 case "Stack Up":
                     {
                         ItemGrabMenu grabMenu = (ItemGrabMenu)Menu.Get;
-                        if (grabMenu.source != ItemGrabMenu.source_chest) { return; }
+                        if (!Menu.IsChest(grabMenu)) { return; }
                         InventoryMenu invChest = Reflex.GetPrivateField<InventoryMenu>(grabMenu, "ItemsToGrabMenu");
                         InventoryMenu invPlayer = grabMenu.inventory;
                         SmartStorage_StockToChest(invPlayer, invChest);
@@ -743,7 +743,7 @@ namespace SmartMod
                 case "Stack Down":
                     {
                         ItemGrabMenu grabMenu = (ItemGrabMenu)Menu.Get;
-                        if (grabMenu.source != ItemGrabMenu.source_chest) { return; }
+                        if (!Menu.IsChest(grabMenu)) { return; }
                         InventoryMenu invChest = Reflex.GetPrivateField<InventoryMenu>(grabMenu, "ItemsToGrabMenu");
                         InventoryMenu invPlayer = grabMenu.inventory;
                         SmartStorage_StockToPlayer(invPlayer, invChest);
